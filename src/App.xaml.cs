@@ -1,0 +1,47 @@
+using System.Windows;
+using System.Resources;
+using System.Collections.Generic;
+using System;
+using System.Collections;
+using Google.Apis.YouTube.v3;
+using FirstFloor.ModernUI.Windows;
+
+namespace App.Holders
+{
+		public sealed partial class MainApplication : Application, IValidator
+    {
+
+				#region APP_STARTUP_ROUTINES
+        private void OnStartup(object sender, StartupEventArgs e)
+				{ 
+				}
+
+				public bool Validate(IList<string> missingitems)
+				{
+					return true;
+				}
+
+				// Application Entry Point.
+				[System.STAThreadAttribute()]
+				public static void Main()
+				{
+					// Runs before the single-instance check, so it executes even when this process
+					// then exits.
+					AppStartupInitializer.InitializeSingleton();
+
+					// Only the first instance creates and runs the application. Any later launch
+					// returns without showing a window.
+					if (SingleInstanceGuard<MainApplication>.IsAppInstanceFirst("YouTubePlaylistDownloaderPRO"))
+					{
+						MainApplication app = new MainApplication();
+						app.InitializeComponent();
+
+						int exitCode = app.Run();
+
+						// Runs after Run returns, once the application has shut down.
+						SingleInstanceGuard<MainApplication>.CloseLibraryHandle();
+					}
+				}
+				#endregion
+    }
+}
