@@ -3,13 +3,16 @@ using System.Resources;
 using System.Collections.Generic;
 using System;
 using System.Collections;
-using Google.Apis.YouTube.v3;
 using FirstFloor.ModernUI.Windows;
 
 namespace App.Holders
 {
 		public sealed partial class MainApplication : Application, IValidator
     {
+				internal const string DL_STATUS_LOADING = "Loading";
+				internal const string Caption = "YouViewer";
+				internal const string CaptionSure = "Some videos are still loading. Close anyway?";
+				internal const string CaptionStopAll = "Downloads are still running. Stop them all and close?";
 
 				#region APP_STARTUP_ROUTINES
         private void OnStartup(object sender, StartupEventArgs e)

@@ -98,6 +98,7 @@ namespace App.Holders
 
         private void SelectLicenseCommand_Executed(object sender, ExecutedRoutedEventArgs e)
         {
+            OnSelect(sender, e);
         }
 
         private void OnSelect(object sender, RoutedEventArgs e)
@@ -118,7 +119,7 @@ namespace App.Holders
             // In the XAML, EmailBox is bound to LicenseName and LicenseKeyBox to LicenseEmail, so
             // here the name comes from EmailBox and the address from LicenseKeyBox.
             string name = EmailBox.Text.Trim();
-            Match m = Regex.Match(name, @"[^a-zA-Z0-9. ]");
+            Match m = Regex.Match(name, @"^[a-zA-Z0-9. ]+$");
             if (!m.Success || string.IsNullOrEmpty(LicenseKeyBox.Text.Trim()) || !IsValidEmail(LicenseKeyBox.Text.Trim()))
             {
                 MessageBoxResult result = MessageBox.Show("Invalid name or email address. Please enter a valid name and email address.", "Invalid Information",

@@ -59,7 +59,7 @@ namespace App.Holders
             // 如果還有在載入影片的話關閉視窗前先說一下
             foreach (VideoInfoViewModel vvm in this.videoInfoCollection.Videos)
             {
-                if (vvm.Status == App.DL_STATUS_LOADING)
+                if (vvm.Status == MainApplication.DL_STATUS_LOADING)
                 {
                     bFlagCancel = true;
                     break;
@@ -67,7 +67,7 @@ namespace App.Holders
             }
             if (bFlagCancel)
             {
-                if (MessageBoxResult.No == System.Windows.MessageBox.Show(App.CaptionSure, App.Caption, MessageBoxButton.YesNo, MessageBoxImage.Warning))
+                if (MessageBoxResult.No == System.Windows.MessageBox.Show(MainApplication.CaptionSure, MainApplication.Caption, MessageBoxButton.YesNo, MessageBoxImage.Warning))
                 {
                     e.Cancel = true;
                     return;
@@ -76,7 +76,7 @@ namespace App.Holders
             // 檢查還有沒有在下載的影片
             if (!PlaylistViewModel.GetInstance().IsIdle())
             {
-                if (MessageBoxResult.No == System.Windows.MessageBox.Show(App.CaptionStopAll, App.Caption, MessageBoxButton.YesNo, MessageBoxImage.Warning))
+                if (MessageBoxResult.No == System.Windows.MessageBox.Show(MainApplication.CaptionStopAll, MainApplication.Caption, MessageBoxButton.YesNo, MessageBoxImage.Warning))
                 {
                     e.Cancel = true;
                     return;

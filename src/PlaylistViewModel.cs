@@ -110,7 +110,7 @@ namespace App.Holders
         {
             get
             {
-                return updateCommand ?? (updateCommand = new DelegateCommand(() => cbac420806b890a3fb4a1f60ae869fce9.cc8ef3f6dfbad1a611f1cf2415a300445(), false));
+                return updateCommand ?? (updateCommand = new DelegateCommand(() => UpdatePB.CheckUpdates(), false));
             }
         }
         public DelegateCommand NavigateCommand
@@ -434,6 +434,13 @@ namespace App.Holders
                 Marker098.c012ef316b2adeb9700089d09dc03c1d2(this, true);
                 SingletonHolder078.c012ef316b2adeb9700089d09dc03c1d2(this, true);
             }
+        }
+        /// <summary>
+        /// True while no entry of the list is still loading.
+        /// </summary>
+        public bool IsIdle()
+        {
+            return !songList.Any(entry => entry.Status == MainApplication.DL_STATUS_LOADING);
         }
         /// <summary>
         /// Lazily created and not synchronized; call it from the UI thread so only one instance is

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using YTUtils;
 using System;
 
 namespace Youtube.Models
