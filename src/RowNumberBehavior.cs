@@ -11,10 +11,10 @@ namespace App.Holders
     {
         /// <summary>
         /// Attached property that numbers a DataGrid's rows from 1 in their headers. Defaults to
-        /// true, so the change callback runs only when a value is set explicitly.
+        /// false, so setting it true runs the change callback, which attaches the numbering.
         /// </summary>
         public static DependencyProperty DisplayRowNumberProperty =
-            DependencyProperty.RegisterAttached("DisplayRowNumber", typeof(Boolean), typeof(RowNumberBehavior), new PropertyMetadata(true, OnDisplayRowNumberChanged));
+            DependencyProperty.RegisterAttached("DisplayRowNumber", typeof(Boolean), typeof(RowNumberBehavior), new PropertyMetadata(false, OnDisplayRowNumberChanged));
 
         public static Boolean GetDisplayRowNumber(DependencyObject target)
         {
