@@ -396,8 +396,9 @@ namespace App.Holders
                         AddSongToList(new VideoEntry(entry));
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    Marker068.c0ac517a626f99dde5c4795134c7875b6(ex.Message, MainApplication.Caption, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
                 }
             }
             string vidId = string.Empty;

@@ -43,6 +43,7 @@ namespace App.Holders
             visual.Height = size.Height;
             visual.IsHitTestVisible = true;
             _chrome = visual;
+            AddVisualChild(_chrome);
         }
 
         #endregion
