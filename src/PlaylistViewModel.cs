@@ -39,7 +39,7 @@ namespace App.Holders
         /// The song list is static, so every reference to this view model sees the same collection
         /// for the life of the process.
         /// </summary>
-        static ObservableCollection<VideoEntry> songList = SingletonHolder08.c0ac517a626f99dde5c4795134c7875b6();
+        static ObservableCollection<VideoEntry> songList = new ObservableCollection<VideoEntry>();
         private PlaylistViewModel()
         {
             songUrlToAdd = "";
@@ -60,13 +60,13 @@ namespace App.Holders
             {
                 // SongListChanged is raised only when a different collection instance is assigned;
                 // setting the same instance again raises nothing.
-                bool b = false;
+                bool changed = false;
                 if (songList != value)
                 {
-                    b = true;
+                    changed = true;
                 }
                 songList = value;
-                if (b && SongListChanged != null)
+                if (changed && SongListChanged != null)
                 {
                     SongListChanged(this, new System.ComponentModel.PropertyChangedEventArgs(EmbeddedStringReader.ReadPackedString(2998)));
                 }
@@ -82,7 +82,7 @@ namespace App.Holders
             {
                 // The setter returns early when the new value matches the current one, so bindings
                 // are not notified for unchanged text.
-                if (StaticHolder008.c0ac517a626f99dde5c4795134c7875b6(songUrlToAdd, value))
+                if (songUrlToAdd == value)
                 {
                     return;
                 }
@@ -98,7 +98,7 @@ namespace App.Holders
             }
             set
             {
-                if (StaticHolder008.c0ac517a626f99dde5c4795134c7875b6(playListTitle, value))
+                if (playListTitle == value)
                 {
                     return;
                 }
@@ -128,9 +128,9 @@ namespace App.Holders
             }
             set
             {
-                // Unlike SongUrlToAdd, this setter assigns and notifies only when the helper
-                // returns true, so the helper's result decides whether the change is applied.
-                if (StaticHolder060.c0ac517a626f99dde5c4795134c7875b6(userName, value))
+                // Unlike SongUrlToAdd, this setter assigns and notifies inside its test instead of
+                // returning early; an unchanged value is neither stored nor notified.
+                if (userName != value)
                 {
                     userName = value;
                     OnPropertyChanged(EmbeddedStringReader.ReadPackedString(3067));
@@ -145,7 +145,7 @@ namespace App.Holders
             }
             set
             {
-                if (StaticHolder060.c0ac517a626f99dde5c4795134c7875b6(password, value))
+                if (password != value)
                 {
                     password = value;
                     OnPropertyChanged(EmbeddedStringReader.ReadPackedString(3084));
@@ -160,7 +160,7 @@ namespace App.Holders
             }
             set
             {
-                if (StaticHolder060.c0ac517a626f99dde5c4795134c7875b6(clientSecret, value))
+                if (clientSecret != value)
                 {
                     clientSecret = value;
                     OnPropertyChanged(EmbeddedStringReader.ReadPackedString(3101));
@@ -169,22 +169,21 @@ namespace App.Holders
         }
         /// <summary>
         /// Indexer used for per-field validation: it returns a message for the user name or client
-        /// secret column when the helper check on that field holds, and null for every other
-        /// column.
+        /// secret column when that field is empty, and null for every other column.
         /// </summary>
         public string this[string columnName]
         {
             get
             {
-                if (StaticHolder008.c0ac517a626f99dde5c4795134c7875b6(columnName, EmbeddedStringReader.ReadPackedString(3067)))
+                if (columnName == EmbeddedStringReader.ReadPackedString(3067))
                 {
-                    if (!SingletonHolder143.c0ac517a626f99dde5c4795134c7875b6(userName))
+                    if (!string.IsNullOrEmpty(userName))
                         return null;
                     return EmbeddedStringReader.ReadPackedString(3126);
                 }
-                if (StaticHolder008.c0ac517a626f99dde5c4795134c7875b6(columnName, EmbeddedStringReader.ReadPackedString(3101)))
+                if (columnName == EmbeddedStringReader.ReadPackedString(3101))
                 {
-                    if (!SingletonHolder143.c0ac517a626f99dde5c4795134c7875b6(clientSecret))
+                    if (!string.IsNullOrEmpty(clientSecret))
                         return null;
                     return EmbeddedStringReader.ReadPackedString(3126);
                 }
@@ -194,34 +193,29 @@ namespace App.Holders
         }
         public bool CanLogin()
         {
-            bool b = false;
-            // Login is enabled when either of the two values passes the first check, but the
-            // second check on the same value can turn it back off, so that check always wins.
-            if (SingletonHolder143.c0ac517a626f99dde5c4795134c7875b6(SingletonHolder008.c0ac517a626f99dde5c4795134c7875b6(this)) || SingletonHolder143.c0ac517a626f99dde5c4795134c7875b6(Marker148.c0ac517a626f99dde5c4795134c7875b6(this)))
+            bool canLogin = false;
+            // Login is enabled when either of the two values is empty, but a client secret that is
+            // not blank turns it back off, so that check always wins.
+            if (string.IsNullOrEmpty(UserName) || string.IsNullOrEmpty(ClientSecret))
             {
-                b = true;
+                canLogin = true;
             }
             // This runs after the first test on purpose; reordering it would let the first result
             // override it.
-            if (!Marker024.c0ac517a626f99dde5c4795134c7875b6(Marker148.c0ac517a626f99dde5c4795134c7875b6(this)))
+            if (!string.IsNullOrWhiteSpace(ClientSecret))
             {
-                b = false;
+                canLogin = false;
             }
-            return b;
+            return canLogin;
         }
         public bool CanOpenPlaylistLink()
         {
-            bool b = false;
-            if (SingletonHolder143.c0ac517a626f99dde5c4795134c7875b6(DualHolder061.c0ac517a626f99dde5c4795134c7875b6(this)))
-            {
-                b = true;
-            }
-            return b;
+            return string.IsNullOrEmpty(PlaylistID);
         }
         public void ValidateCredentials()
         {
-            c123a3b481018d853f2427e2963e52a79.c0ac517a626f99dde5c4795134c7875b6(SingletonHolder008.c0ac517a626f99dde5c4795134c7875b6(this));
-            c174ceb0c49d5468a20a6f6f7c2694459.c0ac517a626f99dde5c4795134c7875b6(Marker148.c0ac517a626f99dde5c4795134c7875b6(this));
+            UserSettings.CurrentUser = UserName;
+            UserSettings.CurrentSecret = ClientSecret;
         }
         public bool IsLoginClicked
         {
@@ -315,9 +309,9 @@ namespace App.Holders
             }
             set
             {
-                // The value is stored and notified only when the helper returns true; otherwise
-                // the setter leaves the current id in place.
-                if (!StaticHolder060.c0ac517a626f99dde5c4795134c7875b6(playlistId, value))
+                // The value is stored and notified only when it differs from the current id;
+                // otherwise the setter leaves the current id in place.
+                if (playlistId == value)
 					return;
                 playlistId = value;
                 OnPropertyChanged(EmbeddedStringReader.ReadPackedString(3406));
@@ -329,8 +323,8 @@ namespace App.Holders
         /// </summary>
         internal void InitializeCommands()
         {
-            SingletonHolder024.c0ac517a626f99dde5c4795134c7875b6(this, SingletonHolder022.c012ef316b2adeb9700089d09dc03c1d2(InstanceHolder050.c0ac517a626f99dde5c4795134c7875b6()));
-            DualHolder138.c0ac517a626f99dde5c4795134c7875b6(this, SingletonHolder041.c012ef316b2adeb9700089d09dc03c1d2(InstanceHolder050.c0ac517a626f99dde5c4795134c7875b6()));
+            CanAddSongUrl = Settings.Default.CanAddSongUrl;
+            NeedClearCommittedPlaylist = Settings.Default.ClearPlaylistOnAdd;
         }
         public DelegateCommand AddURL2PlaylistCommand
         {
@@ -342,54 +336,52 @@ namespace App.Holders
         /// the last position instead of being added a second time, so the list never holds
         /// duplicates by that key.
         /// </summary>
-        void AddSongToList(VideoEntry b)
+        void AddSongToList(VideoEntry entry)
         {
-            if (b != null)
+            if (entry != null)
             {
-                int e = StaticHolder089.c012ef316b2adeb9700089d09dc03c1d2(songList, songList.Where(f => StaticHolder008.c0ac517a626f99dde5c4795134c7875b6(ProtectedHolder079.c012ef316b2adeb9700089d09dc03c1d2(f), ProtectedHolder079.c012ef316b2adeb9700089d09dc03c1d2(b))).FirstOrDefault());
-                if (e > -1)
+                int index = songList.IndexOf(songList.Where(existing => existing.VideoID == entry.VideoID).FirstOrDefault());
+                if (index > -1)
                 {
                     // The target index is count minus one, so the existing entry ends up at the
                     // end of the list.
-                    ProtectedHolder051.c012ef316b2adeb9700089d09dc03c1d2(songList, e, c17d6bfc1f6f8b59a3fc0a76a22ea9d3d.c012ef316b2adeb9700089d09dc03c1d2(songList) - 1);
+                    songList.Move(index, songList.Count - 1);
                     return;
                 }
-                SingletonHolder056.c012ef316b2adeb9700089d09dc03c1d2(songList, b);
+                songList.Add(entry);
             }
         }
         async void AddUrlFromClipboard()
         {
-            string songUrl;
             // The clipboard is read as plain text, and that text is stored on the view model
             // before any check, so the field shows it even when it is rejected.
-            string text = ProtectedHolder087.c012ef316b2adeb9700089d09dc03c1d2(SingletonHolder85.c0ac517a626f99dde5c4795134c7875b6(System.Windows.TextDataFormat.Text));
-            songUrl = text;
-            ProtectedHolder080.c012ef316b2adeb9700089d09dc03c1d2(this, songUrl);
+            string songUrl = System.Windows.Clipboard.GetText(System.Windows.TextDataFormat.Text).Trim();
+            SongUrlToAdd = songUrl;
             // Text that fails either check is reported in a message box and nothing is added.
-            if (!c4487492b03d57fa68a173c5060e5b7d6.cb5c046df7bd50ef9e88f3ec823745a80(songUrl) || !SingletonHolder48.c012ef316b2adeb9700089d09dc03c1d2(songUrl, EmbeddedStringReader.ReadPackedString(46969)))
+            if (!LinkHelper.IsWebLink(songUrl) || !songUrl.Contains(EmbeddedStringReader.ReadPackedString(46969)))
             {
-                Marker068.c0ac517a626f99dde5c4795134c7875b6(InstanceHolder004.c0ac517a626f99dde5c4795134c7875b6(EmbeddedStringReader.ReadPackedString(46980), songUrl), EmbeddedStringReader.ReadPackedString(47055), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
+                System.Windows.MessageBox.Show(EmbeddedStringReader.ReadPackedString(46980) + songUrl, EmbeddedStringReader.ReadPackedString(47055), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
                 return;
             }
             // When the flag checked here is set, the current list is cleared and the flag is reset
             // before new entries are added.
-            if (SingletonHolder009.c012ef316b2adeb9700089d09dc03c1d2(this))
+            if (NeedClearCommittedPlaylist)
             {
-                SingletonHolder89.c012ef316b2adeb9700089d09dc03c1d2(StaticHolder086.c012ef316b2adeb9700089d09dc03c1d2(this));
-                SingletonHolder30.c012ef316b2adeb9700089d09dc03c1d2(this, false);
+                SongList.Clear();
+                NeedClearCommittedPlaylist = false;
             }
             // index counts the entries added from the playlist branch; the single-video step below
             // runs only while it stays below ten.
             int index = 0;
             string nextPageToken = string.Empty;
-            if (c135c1e1c6df19cad42d7852a6fff8b8f.c012ef316b2adeb9700089d09dc03c1d2(c4487492b03d57fa68a173c5060e5b7d6.c81cf239fae0e71fb843fabb28db49af0(c13a695d9ef4098e119b04c9297d5c6d0.c0ac517a626f99dde5c4795134c7875b6(Marker080.c0ac517a626f99dde5c4795134c7875b6(c4487492b03d57fa68a173c5060e5b7d6.c121ca4f1c8a304195e263ea291a6b416(c4487492b03d57fa68a173c5060e5b7d6.cad9b6cfa42b8fcbb7ad504976c5ee238(songUrl))))), EmbeddedStringReader.ReadPackedString(44316), ref nextPageToken))
+            if (LinkHelper.ParseQuery(Uri.UnescapeDataString(System.Net.WebUtility.HtmlDecode(LinkHelper.GetQuery(LinkHelper.ToUri(songUrl))))).TryGetValue(EmbeddedStringReader.ReadPackedString(44316), out nextPageToken))
             {
                 try
                 {
                     // The first request uses the link itself; later pages build the request from
                     // the list URL and the page token.
-                    string listRequestUrl = SingletonHolder1462.c012ef316b2adeb9700089d09dc03c1d2(nextPageToken, EmbeddedStringReader.ReadPackedString(47096)) ? songUrl : InstanceHolder004.c0ac517a626f99dde5c4795134c7875b6(ccf36f195560f4ccbf0a45cd7c486a6ec.listUrl, nextPageToken);
-                    List<SongDto> entryItems = await c06453668d9f25bb560f98751bdba97d0.cfdc8bd0bb8fd165a85073108fa9a4389(listRequestUrl);
+                    string listRequestUrl = nextPageToken.StartsWith(EmbeddedStringReader.ReadPackedString(47096)) ? songUrl : SiteUrls.listUrl + nextPageToken;
+                    List<SongDto> entryItems = await PlaylistReader.ReadAllAsync(listRequestUrl);
                     foreach (SongDto entry in entryItems)
                     {
                         index++;
@@ -398,42 +390,42 @@ namespace App.Holders
                 }
                 catch (Exception ex)
                 {
-                    Marker068.c0ac517a626f99dde5c4795134c7875b6(ex.Message, MainApplication.Caption, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+                    System.Windows.MessageBox.Show(ex.Message, MainApplication.Caption, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
                 }
             }
-            string vidId = string.Empty;
-            string vidImgUrl = string.Empty;
+            string videoPath = string.Empty;
+            string videoTitle = string.Empty;
             // Fewer than ten playlist entries, including none, means the link is treated as a
             // possible single video.
             if (index < 10)
             {
-                bool isVideoUrl = c006dd7c630c5253cd8231c00df8f4bd4.c4a302e871139dfbeaaf0de0eea59ccd5(songUrl, out vidId);
+                bool isVideoUrl = VideoReader.TryGetVideoPath(songUrl, out videoPath);
                 // A link that is neither a playlist with enough entries nor a video has a suffix
                 // appended to the shown text, and the method stops.
                 if (!isVideoUrl)
                 {
-                    ProtectedHolder080.c012ef316b2adeb9700089d09dc03c1d2(this, InstanceHolder004.c0ac517a626f99dde5c4795134c7875b6(StaticHolder114.c012ef316b2adeb9700089d09dc03c1d2(this), EmbeddedStringReader.ReadPackedString(47101)));
+                    SongUrlToAdd += EmbeddedStringReader.ReadPackedString(47101);
                     return;
                 }
                 try
                 {
-                    IEnumerable<TrackItem> list = c006dd7c630c5253cd8231c00df8f4bd4.c8134bdfe8a7bd5e5e140ac0a083cf964(vidId, true);
+                    IEnumerable<TrackItem> list = VideoReader.ReadTracks(videoPath, true);
                     // First throws when no item matches both values; the catch below then skips
                     // adding the video.
-                    TrackItem download = list.First(b => (int)StaticHolder109.c012ef316b2adeb9700089d09dc03c1d2(b) == 5 && InstanceHolder01.c012ef316b2adeb9700089d09dc03c1d2(b) == 1);
-                    vidImgUrl = StaticHolder143.c012ef316b2adeb9700089d09dc03c1d2(download);
-                    string videoTitle = SingletonHolder112.c012ef316b2adeb9700089d09dc03c1d2(vidId, 9);
-                    AddSongToList(new VideoEntry(videoTitle, vidImgUrl));
+                    TrackItem download = list.First(track => track.Kind == TrackKind.Muxed && track.Number == 1);
+                    videoTitle = download.Title;
+                    string videoId = videoPath.Substring(9);
+                    AddSongToList(new VideoEntry(videoId, videoTitle));
                 }
                 catch
                 {
                 }
             }
             // Once the list holds more than ten entries, both flags are set to true.
-            if (c17d6bfc1f6f8b59a3fc0a76a22ea9d3d.c012ef316b2adeb9700089d09dc03c1d2(StaticHolder086.c012ef316b2adeb9700089d09dc03c1d2(this)) > 10)
+            if (SongList.Count > 10)
             {
-                Marker098.c012ef316b2adeb9700089d09dc03c1d2(this, true);
-                SingletonHolder078.c012ef316b2adeb9700089d09dc03c1d2(this, true);
+                CanClearAll = true;
+                CanCreatePlaylist = true;
             }
         }
         /// <summary>

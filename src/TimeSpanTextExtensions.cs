@@ -9,36 +9,18 @@ namespace App.Holders {
             string text = "";
             // The days test must come first. Reordering the branches would let a duration that has
             // days fall into the hours or minutes branch and drop its day count.
-            if (SingletonHolder092.Invoke(ref duration) > EmbeddedDataReader.ReadInt32(1832)) {
-                string daysPrefix = text;
-                string daysLabel = EmbeddedStringReader.ReadPackedString(8534);
-                int days = SingletonHolder092.Invoke(ref duration);
-                text = InstanceHolder004.Invoke(daysPrefix, TextJoiner.Invoke(daysLabel, SingletonHolder072.Invoke(ref days)));
-                string hoursPrefix = text;
-                string hoursLabel = EmbeddedStringReader.ReadPackedString(8534);
-                int hours = Marker065.Invoke(ref duration);
+            if (duration.Days > EmbeddedDataReader.ReadInt32(1832)) {
+                text += string.Format(EmbeddedStringReader.ReadPackedString(8534), duration.Days.ToString());
                 // Hours and minutes under a larger unit are formatted with an extra argument,
                 // while the leading unit is not, so the two paths produce differently shaped
                 // numbers.
-                text = InstanceHolder004.Invoke(hoursPrefix, TextJoiner.Invoke(hoursLabel, SingletonHolder98.Invoke(ref hours, EmbeddedStringReader.ReadPackedString(8543))));
-                string minutesPrefix = text;
-                string minutesLabel = EmbeddedStringReader.ReadPackedString(8548);
-                int minutes = SingletonHolder005.Invoke(ref duration);
-                text = InstanceHolder004.Invoke(minutesPrefix, TextJoiner.Invoke(minutesLabel, SingletonHolder98.Invoke(ref minutes, EmbeddedStringReader.ReadPackedString(8543))));
-            } else if (Marker065.Invoke(ref duration) > EmbeddedDataReader.ReadInt32(1836)) {
-                string hoursPrefix = text;
-                string hoursLabel = EmbeddedStringReader.ReadPackedString(8534);
-                int hours = Marker065.Invoke(ref duration);
-                text = InstanceHolder004.Invoke(hoursPrefix, TextJoiner.Invoke(hoursLabel, SingletonHolder072.Invoke(ref hours)));
-                string minutesPrefix = text;
-                string minutesLabel = EmbeddedStringReader.ReadPackedString(8548);
-                int minutes = SingletonHolder005.Invoke(ref duration);
-                text = InstanceHolder004.Invoke(minutesPrefix, TextJoiner.Invoke(minutesLabel, SingletonHolder98.Invoke(ref minutes, EmbeddedStringReader.ReadPackedString(8543))));
-            } else if (SingletonHolder005.Invoke(ref duration) > EmbeddedDataReader.ReadInt32(1840)) {
-                string minutesPrefix = text;
-                string minutesLabel = EmbeddedStringReader.ReadPackedString(8548);
-                int minutes = SingletonHolder005.Invoke(ref duration);
-                text = InstanceHolder004.Invoke(minutesPrefix, TextJoiner.Invoke(minutesLabel, SingletonHolder072.Invoke(ref minutes)));
+                text += string.Format(EmbeddedStringReader.ReadPackedString(8534), duration.Hours.ToString(EmbeddedStringReader.ReadPackedString(8543)));
+                text += string.Format(EmbeddedStringReader.ReadPackedString(8548), duration.Minutes.ToString(EmbeddedStringReader.ReadPackedString(8543)));
+            } else if (duration.Hours > EmbeddedDataReader.ReadInt32(1836)) {
+                text += string.Format(EmbeddedStringReader.ReadPackedString(8534), duration.Hours.ToString());
+                text += string.Format(EmbeddedStringReader.ReadPackedString(8548), duration.Minutes.ToString(EmbeddedStringReader.ReadPackedString(8543)));
+            } else if (duration.Minutes > EmbeddedDataReader.ReadInt32(1840)) {
+                text += string.Format(EmbeddedStringReader.ReadPackedString(8548), duration.Minutes.ToString());
             }
             return text;
         }
@@ -49,25 +31,16 @@ namespace App.Holders {
         /// </summary>
         public static string ToShortDuration(this System.TimeSpan duration) {
             string text = "";
-            if (SingletonHolder092.Invoke(ref duration) > EmbeddedDataReader.ReadInt32(1844)) {
-                string daysPrefix = text;
-                string daysLabel = EmbeddedStringReader.ReadPackedString(8555);
-                int days = SingletonHolder092.Invoke(ref duration);
-                text = InstanceHolder004.Invoke(daysPrefix, TextJoiner.Invoke(daysLabel, SingletonHolder072.Invoke(ref days)));
+            if (duration.Days > EmbeddedDataReader.ReadInt32(1844)) {
+                text += string.Format(EmbeddedStringReader.ReadPackedString(8555), duration.Days.ToString());
             }
             // This runs whether or not days were appended, so its text always follows any day
             // text.
-            if (Marker065.Invoke(ref duration) > EmbeddedDataReader.ReadInt32(1848)) {
-                string hoursPrefix = text;
-                string hoursLabel = EmbeddedStringReader.ReadPackedString(8564);
-                int hours = Marker065.Invoke(ref duration);
-                text = InstanceHolder004.Invoke(hoursPrefix, TextJoiner.Invoke(hoursLabel, SingletonHolder072.Invoke(ref hours)));
+            if (duration.Hours > EmbeddedDataReader.ReadInt32(1848)) {
+                text += string.Format(EmbeddedStringReader.ReadPackedString(8564), duration.Hours.ToString());
             }
-            if (SingletonHolder005.Invoke(ref duration) > EmbeddedDataReader.ReadInt32(1852)) {
-                string minutesPrefix = text;
-                string minutesLabel = EmbeddedStringReader.ReadPackedString(8573);
-                int minutes = SingletonHolder005.Invoke(ref duration);
-                text = InstanceHolder004.Invoke(minutesPrefix, TextJoiner.Invoke(minutesLabel, SingletonHolder072.Invoke(ref minutes)));
+            if (duration.Minutes > EmbeddedDataReader.ReadInt32(1852)) {
+                text += string.Format(EmbeddedStringReader.ReadPackedString(8573), duration.Minutes.ToString());
             }
             return text;
         }

@@ -37,29 +37,29 @@ namespace YTDataAccess
     /// <summary>
     /// Link helpers.
     /// </summary>
-    internal static class c4487492b03d57fa68a173c5060e5b7d6
+    internal static class LinkHelper
     {
         /// <summary>True when the text is an absolute http or https link.</summary>
-        internal static bool cb5c046df7bd50ef9e88f3ec823745a80(string text)
+        internal static bool IsWebLink(string text)
         {
             Uri uri;
             return Uri.TryCreate(text, UriKind.Absolute, out uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps);
         }
 
         /// <summary>The link as a Uri.</summary>
-        internal static Uri cad9b6cfa42b8fcbb7ad504976c5ee238(string link)
+        internal static Uri ToUri(string link)
         {
             return new Uri(link);
         }
 
         /// <summary>The link's query text without its leading '?'.</summary>
-        internal static string c121ca4f1c8a304195e263ea291a6b416(Uri uri)
+        internal static string GetQuery(Uri uri)
         {
             return uri.Query.TrimStart('?');
         }
 
         /// <summary>The query's name=value pairs; a later pair of the same name wins.</summary>
-        internal static Dictionary<string, string> c81cf239fae0e71fb843fabb28db49af0(string query)
+        internal static Dictionary<string, string> ParseQuery(string query)
         {
             var pairs = new Dictionary<string, string>();
             foreach (string pair in query.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
@@ -77,17 +77,17 @@ namespace YTDataAccess
     /// <summary>
     /// Videos: recognises a video link and reads the video's tracks.
     /// </summary>
-    internal static class c006dd7c630c5253cd8231c00df8f4bd4
+    internal static class VideoReader
     {
         /// <summary>True when the link names a video; path is then its "/watch?v=ID".</summary>
-        internal static bool c4a302e871139dfbeaaf0de0eea59ccd5(string link, out string path)
+        internal static bool TryGetVideoPath(string link, out string path)
         {
             path = null;
             Uri uri;
             if (!Uri.TryCreate(link, UriKind.Absolute, out uri) || uri.AbsolutePath != "/watch")
                 return false;
             string id;
-            if (!c4487492b03d57fa68a173c5060e5b7d6.c81cf239fae0e71fb843fabb28db49af0(uri.Query.TrimStart('?')).TryGetValue("v", out id) || id.Length == 0)
+            if (!LinkHelper.ParseQuery(uri.Query.TrimStart('?')).TryGetValue("v", out id) || id.Length == 0)
                 return false;
             path = "/watch?v=" + id;
             return true;
@@ -97,7 +97,7 @@ namespace YTDataAccess
         /// The tracks of the video at path. The site lists a video's tracks only when the request
         /// asks for them, which withTracks does.
         /// </summary>
-        internal static IEnumerable<TrackItem> c8134bdfe8a7bd5e5e140ac0a083cf964(string path, bool withTracks)
+        internal static IEnumerable<TrackItem> ReadTracks(string path, bool withTracks)
         {
             string url = Settings.Default.VideoSiteAddress.TrimEnd('/') + path + (withTracks ? "&tracks=1" : "");
             using (var client = new WebClient { Encoding = Encoding.UTF8 })
@@ -111,10 +111,10 @@ namespace YTDataAccess
     /// <summary>
     /// Playlists: reads every entry of a list.
     /// </summary>
-    internal static class c06453668d9f25bb560f98751bdba97d0
+    internal static class PlaylistReader
     {
         /// <summary>The entries of the list at url, following the site's next-page tokens.</summary>
-        internal static async Task<List<SongDto>> cfdc8bd0bb8fd165a85073108fa9a4389(string url)
+        internal static async Task<List<SongDto>> ReadAllAsync(string url)
         {
             var songs = new List<SongDto>();
             string pageToken = null;
@@ -136,7 +136,7 @@ namespace YTDataAccess
     /// <summary>
     /// The site's list address, to which a list id is appended.
     /// </summary>
-    internal static class ccf36f195560f4ccbf0a45cd7c486a6ec
+    internal static class SiteUrls
     {
         internal static string listUrl
         {
