@@ -24,7 +24,7 @@ namespace App.Holders
         private void WebLink_RequestNavigate(object sender, RequestNavigateEventArgs e)
         {
             // Opens the link in the shell's default handler for the URI.
-            var start = Process.Start(e.Uri.AbsoluteUri);
+            Process.Start(e.Uri.AbsoluteUri);
             e.Handled = true;
         }
     }

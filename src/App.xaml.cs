@@ -39,7 +39,7 @@ namespace App.Holders
 						MainApplication app = new MainApplication();
 						app.InitializeComponent();
 
-						int exitCode = app.Run();
+						app.Run();
 
 						// Runs after Run returns, once the application has shut down.
 						SingleInstanceGuard<MainApplication>.CloseLibraryHandle();

@@ -9,16 +9,16 @@ namespace App.Holders
 		/// <summary>
 		/// Interaction logic for BR_Log.xaml
 		/// </summary>
-		public sealed partial class LicenseView : UserControl
+		public sealed partial class LogView : UserControl
 		{
-				public LicenseView()
+				public LogView()
 				{
 						this.InitializeComponent();
 
 						// Insert code required on object creation below this point.
 					string AppDir = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 					string LogFreezePath = System.IO.Path.Combine(AppDir, "Logs", "Log_Freeze.xaml");
-					licenseText.AppendFile(LogFreezePath);
+					logText.AppendFile(LogFreezePath);
 				}
 		}
 }

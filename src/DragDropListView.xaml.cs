@@ -61,9 +61,9 @@ namespace App.Holders
         public static Point GetMousePosition(Visual relativeTo)
         {
             NativePoint mouse = new NativePoint();
-            bool gotPos = GetCursorPos(ref mouse);
+            GetCursorPos(ref mouse);
 
-            return relativeTo.PointFromScreen(new Point((double)mouse.X, (double)mouse.Y));
+            return relativeTo.PointFromScreen(new Point(mouse.X, mouse.Y));
         }
 
         /// <summary>

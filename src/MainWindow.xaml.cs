@@ -43,7 +43,7 @@ namespace App.Holders
         {
             if (!Directory.Exists(path))
             {
-                var directoryInfo = Directory.CreateDirectory(path);
+                Directory.CreateDirectory(path);
             }
             return path;
         }
